@@ -22,7 +22,7 @@ namespace FEngine
             {
                 MediaElement s = new MediaElement();
                 s.Source = new Uri(soundPath, UriKind.Relative);
-                s.AutoPlay = false;
+                s.LoadedBehavior = MediaState.Manual;
                 s.IsMuted = false;
                 s.Volume = volume;
                 s.Position = System.TimeSpan.FromMilliseconds(0);

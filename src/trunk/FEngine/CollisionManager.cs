@@ -77,6 +77,8 @@ namespace FEngine
             {
                 WriteableBitmap bitmap = GetWriteableBitmap(design.FrameworkElement);
                 int intWithBitmap = bitmap.PixelWidth;
+                int[] pixels = new int[intWithBitmap * bitmap.PixelHeight];
+                bitmap.CopyPixels(pixels, intWithBitmap * 4, 0);
 
                 double x1 = Convert.ToDouble(design.Control.GetValue(Canvas.LeftProperty));
                 double y1 = Convert.ToDouble(design.Control.GetValue(Canvas.TopProperty));
@@ -86,12 +88,12 @@ namespace FEngine
 
                 int position = Convert.ToInt32(intWithBitmap * pt.Y + pt.X);
 
-                collision = !(bitmap.Pixels[position] == 0);
+                collision = !(pixels[position] == 0);
             }
             else
             {
-                var itemsAtPoint = VisualTreeHelper.FindElementsInHostCoordinates(pt, design.FrameworkElement) as List<UIElement>;
-                bool contains = itemsAtPoint.Contains((UIElement)design.FrameworkElement);
+                var itemsAtPoint = VisualTreeHelper.HitTest(design.FrameworkElement, game.MapCanvas.TranslatePoint(pt, design.FrameworkElement));
+                bool contains = itemsAtPoint != null;
                 collision = contains;
             }
 
@@ -100,10 +102,9 @@ namespace FEngine
 
         WriteableBitmap GetWriteableBitmap(FrameworkElement control)
         {
-            WriteableBitmap bitmap = new WriteableBitmap((int)control.ActualWidth, (int)control.ActualHeight);
-            bitmap.Render(control, new TranslateTransform());
-            bitmap.Invalidate();
-            return bitmap;
+            RenderTargetBitmap bitmap = new RenderTargetBitmap((int)control.ActualWidth, (int)control.ActualHeight, 96, 96, PixelFormats.Pbgra32);
+            bitmap.Render(control);
+            return new WriteableBitmap(bitmap);
         }
 
         Rect UserControlBounds(FrameworkElement control)

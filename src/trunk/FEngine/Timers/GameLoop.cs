@@ -70,7 +70,7 @@ namespace FEngine.Timers
 
             Tick();
 
-            (sender as Storyboard).Begin();
+            gameLoop.Begin();
         }
     }
 }
