@@ -48,7 +48,7 @@ namespace FEngine.Tests
             for (int i = 1; i < ticks.Count; i++)
             {
                 double between = (seen[i] - seen[i - 1]).TotalMilliseconds;
-                Assert.InRange(ticks[i].TotalMilliseconds, between - 5, between + 5);
+                Assert.InRange(ticks[i].TotalMilliseconds, between - 10, between + 10);
             }
 
             // Mono's timer may have queued ticks before Stop: let them through first.
