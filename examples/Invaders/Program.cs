@@ -87,8 +87,7 @@ namespace Invaders
                 }
             }
 
-            // a Particle seeds its Random with the clock's milliseconds, so stars made together
-            // would fall as one: they start spread over the sky instead
+            // a Particle starts at the top of the sky: these stars start spread over all of it
             Random sky = new Random();
             for (int i = 0; i < 6; i++)
             {

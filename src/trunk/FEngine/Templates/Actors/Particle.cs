@@ -10,6 +10,7 @@ namespace FEngine.Templates.ActorTemplates
         protected int topSpeed;
         protected double actorGraphicWidht;
         protected double actorGraphicHeight;
+        private static Random dado = new Random();
 
         public Particle(int topSpeed, double actorGraphicWidht, double actorGraphicHeight, Game game, bool withSound) : base(game, withSound)
         {
@@ -32,8 +33,7 @@ namespace FEngine.Templates.ActorTemplates
 
         protected void reinit(int topSpeed, double actorGraphicWidht)
         {
-            Random dado = new Random(DateTime.Now.Millisecond);
-            this.location.X = dado.Next((int)(this.game.MapCanvas.Width - actorGraphicWidht));
+            this.location.X = dado.Next((int)(this.game.MapCanvas.ActualWidth - actorGraphicWidht));
             this.location.Y = 0;
             vy = 1 + dado.Next(topSpeed);
         }
