@@ -33,7 +33,7 @@ namespace FEngine.Templates.ActorTemplates
 
         protected void reinit(int topSpeed, double actorGraphicWidht)
         {
-            this.location.X = dado.Next((int)(this.game.MapCanvas.ActualWidth - actorGraphicWidht));
+            this.location.X = dado.Next((int)(this.game.MapCanvas.Width - actorGraphicWidht));
             this.location.Y = 0;
             vy = 1 + dado.Next(topSpeed);
         }
