@@ -93,8 +93,7 @@ namespace FEngine
             else
             {
                 var itemsAtPoint = VisualTreeHelper.HitTest(design.FrameworkElement, game.MapCanvas.TranslatePoint(pt, design.FrameworkElement));
-                bool contains = itemsAtPoint != null;
-                collision = contains;
+                collision = itemsAtPoint != null;
             }
 
             return collision;

@@ -27,8 +27,7 @@ namespace FEngine.Templates.Items
             get
             {
                 TimeSpan milliseconds = new TimeSpan(0, 0, 0, 0, reloadTime);
-                bool reloading = lastTimeFired > DateTime.Now.Subtract(milliseconds);
-                return reloading;
+                return lastTimeFired > DateTime.Now.Subtract(milliseconds);
             }
             
         }  
