@@ -76,9 +76,9 @@ namespace FEngine
             if (design.FrameworkElement is Image)
             {
                 WriteableBitmap bitmap = GetWriteableBitmap(design.FrameworkElement);
-                int intWithBitmap = bitmap.PixelWidth;
-                int[] pixels = new int[intWithBitmap * bitmap.PixelHeight];
-                bitmap.CopyPixels(pixels, intWithBitmap * 4, 0);
+                int bitmapWidth = bitmap.PixelWidth;
+                int[] pixels = new int[bitmapWidth * bitmap.PixelHeight];
+                bitmap.CopyPixels(pixels, bitmapWidth * 4, 0);
 
                 double x1 = Convert.ToDouble(design.Control.GetValue(Canvas.LeftProperty));
                 double y1 = Convert.ToDouble(design.Control.GetValue(Canvas.TopProperty));
@@ -86,7 +86,7 @@ namespace FEngine
                 pt.X = pt.X - x1;
                 pt.Y = pt.Y - y1;
 
-                int position = Convert.ToInt32(intWithBitmap * pt.Y + pt.X);
+                int position = Convert.ToInt32(bitmapWidth * pt.Y + pt.X);
 
                 collision = !(pixels[position] == 0);
             }
