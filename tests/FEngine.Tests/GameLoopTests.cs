@@ -45,7 +45,8 @@ namespace FEngine.Tests
             loop.Stop();
 
             Assert.True(ticks.Count >= 4, "ticks: " + ticks.Count);
-            for (int i = 1; i < ticks.Count; i++)
+            // the first call also compiles the handler, so its time is measured from the second on
+            for (int i = 2; i < ticks.Count; i++)
             {
                 double between = (seen[i] - seen[i - 1]).TotalMilliseconds;
                 Assert.InRange(ticks[i].TotalMilliseconds, between - 10, between + 10);
